@@ -82,14 +82,26 @@ namespace Microsoft.SmallBasic.Library
         internal bool Sliding => Done < 1;
 
         /// <summary>
+        /// Where the shape stands now, part of the way along a slide that is still running.
+        /// </summary>
+        private System.Drawing.PointF Position
+        {
+            get
+            {
+                double done = Done;
+                return new System.Drawing.PointF((float)(startX + (endX - startX) * done), (float)(startY + (endY - startY) * done));
+            }
+        }
+
+        /// <summary>
         /// Starts a slide from wherever the shape stands now, so that a new slide takes over from
         /// one still running.
         /// </summary>
         internal void SlideTo(double x, double y, double milliseconds)
         {
-            double done = Done;
-            startX += (endX - startX) * done;
-            startY += (endY - startY) * done;
+            System.Drawing.PointF here = Position;
+            startX = here.X;
+            startY = here.Y;
             endX = x;
             endY = y;
             duration = milliseconds;
@@ -103,17 +115,15 @@ namespace Microsoft.SmallBasic.Library
                 return;
             }
 
-            double done = Done;
-            float x = (float)(startX + (endX - startX) * done);
-            float y = (float)(startY + (endY - startY) * done);
+            System.Drawing.PointF here = Position;
             if (image != null)
             {
                 // The image's own size is used, whatever resolution its file states.
-                graphics.DrawImage(image, x, y, image.Width, image.Height);
+                graphics.DrawImage(image, here.X, here.Y, image.Width, image.Height);
             }
             else
             {
-                graphics.DrawLine(System.Drawing.Pens.White, from.X + x, from.Y + y, to.X + x, to.Y + y);
+                graphics.DrawLine(System.Drawing.Pens.White, from.X + here.X, from.Y + here.Y, to.X + here.X, to.Y + here.Y);
             }
         }
     }
