@@ -84,7 +84,7 @@ public sealed class GameTests : System.IDisposable
     [Xunit.Fact]
     public void StartButtonShufflesTheBoardOnlyWhenPressed()
     {
-        // Neither cell of the gap's neighbours, so a click on the start screen slides nothing.
+        // Cell (0, 0) is not beside the gap, so a click on the start screen slides nothing.
         _SmallBasicGlobals.x = 0;
         _SmallBasicGlobals.y = 0;
         Mouse("OnMouseMove", 250, 250);
