@@ -22,14 +22,30 @@ public sealed class GameTests : System.IDisposable
         }
 
         window = System.Windows.Forms.Application.OpenForms[0];
-        // An empty call returns only once the window's thread has reached its message loop.
-        window.Invoke(new System.Action(() => { }));
+        // The call returns only once the window's thread has reached its message loop.
+        window.Invoke(new System.Action(() => System.Windows.Forms.Application.AddMessageFilter(displayMouse)));
     }
 
     public void Dispose()
     {
-        window.Invoke(new System.Action(window.Close));
+        window.Invoke(new System.Action(() =>
+        {
+            System.Windows.Forms.Application.RemoveMessageFilter(displayMouse);
+            window.Close();
+        }));
         program.Join();
+    }
+
+    private static readonly DisplayMouseFilter displayMouse = new DisplayMouseFilter();
+
+    /// <summary>
+    /// Drops the mouse messages that the display sends, such as the move it reports when the
+    /// window opens under the pointer, which would otherwise land between a test's own calls.
+    /// </summary>
+    private sealed class DisplayMouseFilter : System.Windows.Forms.IMessageFilter
+    {
+        // WM_MOUSEFIRST to WM_MOUSELAST.
+        public bool PreFilterMessage(ref System.Windows.Forms.Message message) => message.Msg >= 0x200 && message.Msg <= 0x20E;
     }
 
     /// <summary>
