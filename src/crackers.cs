@@ -126,9 +126,9 @@ sealed class _SmallBasicProgram
         Microsoft.SmallBasic.Library.GraphicsWindow.Title = _SmallBasicGlobals.title;
         Microsoft.SmallBasic.Library.GraphicsWindow.Width = _SmallBasicGlobals.gfxwidth;
         Microsoft.SmallBasic.Library.GraphicsWindow.Height = _SmallBasicGlobals.gfxheight;
-        // The literal 500 matches gfxwidth and gfxheight and centres the window on the desktop.
-        Microsoft.SmallBasic.Library.GraphicsWindow.Left = (Microsoft.SmallBasic.Library.Desktop.Width - 500) / 2;
-        Microsoft.SmallBasic.Library.GraphicsWindow.Top = (Microsoft.SmallBasic.Library.Desktop.Height - 500) / 2;
+        // Half of the room the desktop leaves around the window centres it.
+        Microsoft.SmallBasic.Library.GraphicsWindow.Left = (Microsoft.SmallBasic.Library.Desktop.Width - _SmallBasicGlobals.gfxwidth) / 2;
+        Microsoft.SmallBasic.Library.GraphicsWindow.Top = (Microsoft.SmallBasic.Library.Desktop.Height - _SmallBasicGlobals.gfxheight) / 2;
         Microsoft.SmallBasic.Library.GraphicsWindow.BackgroundColor = "Black";
         Microsoft.SmallBasic.Library.GraphicsWindow.MouseMove += new Microsoft.SmallBasic.Library.SmallBasicCallback(mousemove);
         Microsoft.SmallBasic.Library.GraphicsWindow.MouseUp += new Microsoft.SmallBasic.Library.SmallBasicCallback(mouseclick);
