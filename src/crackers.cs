@@ -31,7 +31,7 @@ internal static class _SmallBasicGlobals
     public static Microsoft.SmallBasic.Library.Primitive f;
     public static Microsoft.SmallBasic.Library.Primitive pic;
     public static Microsoft.SmallBasic.Library.Primitive my;
-    public static Microsoft.SmallBasic.Library.Primitive bb;
+    public static Microsoft.SmallBasic.Library.Primitive distance;
     public static Microsoft.SmallBasic.Library.Primitive x;
     public static Microsoft.SmallBasic.Library.Primitive y;
     public static Microsoft.SmallBasic.Library.Primitive px;
@@ -150,19 +150,19 @@ sealed class _SmallBasicProgram
         {
             _SmallBasicGlobals.mx = Microsoft.SmallBasic.Library.GraphicsWindow.MouseX;
             _SmallBasicGlobals.my = Microsoft.SmallBasic.Library.GraphicsWindow.MouseY;
-            // bb is the distance from the window centre (250, 250) to the cursor. Inside a
+            // distance is measured from the window centre (250, 250) to the cursor. Inside a
             // 74-pixel radius the button counts as hovered. A distance of exactly 74 leaves the
             // state unchanged.
-            _SmallBasicGlobals.bb = Microsoft.SmallBasic.Library.Math.SquareRoot((_SmallBasicGlobals.gfxwidth2 - _SmallBasicGlobals.mx) * (_SmallBasicGlobals.gfxwidth2 - _SmallBasicGlobals.mx) + (_SmallBasicGlobals.gfxheight2 - _SmallBasicGlobals.my) * (_SmallBasicGlobals.gfxheight2 - _SmallBasicGlobals.my));
+            _SmallBasicGlobals.distance = Microsoft.SmallBasic.Library.Math.SquareRoot((_SmallBasicGlobals.gfxwidth2 - _SmallBasicGlobals.mx) * (_SmallBasicGlobals.gfxwidth2 - _SmallBasicGlobals.mx) + (_SmallBasicGlobals.gfxheight2 - _SmallBasicGlobals.my) * (_SmallBasicGlobals.gfxheight2 - _SmallBasicGlobals.my));
             // btnup keeps the images from being swapped again on every mouse move while the cursor
             // stays on the same side of the radius.
-            if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((_SmallBasicGlobals.bb < 74), (_SmallBasicGlobals.btnup == _SmallBasicGlobals.@true))))
+            if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((_SmallBasicGlobals.distance < 74), (_SmallBasicGlobals.btnup == _SmallBasicGlobals.@true))))
             {
                 Microsoft.SmallBasic.Library.Shapes.ShowShape(_SmallBasicGlobals.btn2);
                 Microsoft.SmallBasic.Library.Shapes.HideShape(_SmallBasicGlobals.btn1);
                 _SmallBasicGlobals.btnup = _SmallBasicGlobals.@false;
             }
-            else if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((_SmallBasicGlobals.bb > 74), (_SmallBasicGlobals.btnup == _SmallBasicGlobals.@false))))
+            else if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((_SmallBasicGlobals.distance > 74), (_SmallBasicGlobals.btnup == _SmallBasicGlobals.@false))))
             {
                 Microsoft.SmallBasic.Library.Shapes.ShowShape(_SmallBasicGlobals.btn1);
                 Microsoft.SmallBasic.Library.Shapes.HideShape(_SmallBasicGlobals.btn2);
